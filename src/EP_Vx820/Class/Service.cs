@@ -1,0 +1,6 @@
+namespace EP.Vx820.Service
+{
+    public class address
+    {
+    }
+}
