@@ -53,6 +53,7 @@ namespace EP.Vx820.Tests
 
         [Theory]
         [InlineData("100", "10", "", "Number of Payments is missing")]
+        [InlineData("100", "10", "0", "Number of Payments is invalid")]
         [InlineData("100", "100", "4", "LastPayment Amount cannot be greater than the Total Amount")]
         public void LastPaymentRejectsBadInput(string total, string lastPayment, string count, string message)
         {

@@ -206,7 +206,7 @@ namespace EP.Vx820.Common
             if (NumberPayments != "")
             {
                 int numcnt1 = GetInt2(NumberPayments);
-                if (numcnt1 < 0)
+                if (numcnt1 < 1)
                 {
                     ErrMsg = "Number of Payments is invalid";
                     return false;
