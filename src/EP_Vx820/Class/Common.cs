@@ -66,7 +66,7 @@ namespace EP.Vx820.Common
         {
 
         }
-        private decimal GetCurrency2(string UserEntered)
+        private decimal GetCurrencyValue(string UserEntered)
         {
             UserEntered = UserEntered.TrimStart(new char[] { '$' });
             decimal amt = 0;
@@ -76,7 +76,7 @@ namespace EP.Vx820.Common
             }
             return decimal.Zero;
         }
-        private string GetCurrency1(string UserEntered)
+        private string GetCurrencyText(string UserEntered)
         {
             UserEntered = UserEntered.TrimStart(new char[] { '$' });
             decimal amt = 0;
@@ -90,7 +90,7 @@ namespace EP.Vx820.Common
             }
             return "$0.00";
         }
-        private string GetInt(string UserEntered)
+        private string GetIntText(string UserEntered)
         {
             int amt = 0;
             if (int.TryParse(UserEntered, out amt))
@@ -99,7 +99,7 @@ namespace EP.Vx820.Common
             }
             return "0";
         }
-        private int GetInt2(string UserEntered)
+        private int GetIntValue(string UserEntered)
         {
             int amt = 0;
             if (int.TryParse(UserEntered, out amt))
@@ -114,23 +114,23 @@ namespace EP.Vx820.Common
             try
             {
                 ErrMsg = "";
-                PaymentAmount = GetCurrency1(PaymentAmount);
-                decimal PayAmt = GetCurrency2(PaymentAmount);
+                PaymentAmount = GetCurrencyText(PaymentAmount);
+                decimal PayAmt = GetCurrencyValue(PaymentAmount);
                 if (PayAmt < 0)
                 {
                     ErrMsg = "Payment Amount is invalid";
                     return false;
                 }
-                if (GetCurrency2(TotalPayment) > decimal.Zero)
+                if (GetCurrencyValue(TotalPayment) > decimal.Zero)
                 {
-                    if (GetCurrency2(PaymentAmount) >= GetCurrency2(TotalPayment))
+                    if (GetCurrencyValue(PaymentAmount) >= GetCurrencyValue(TotalPayment))
                     {
                         ErrMsg = "Payment Amount cannot be greater than the Total Amount";
                         return false;
                     }
                     //IF((TOTAL / PAYMENT) - INT(TOTAL / PAYMENT) = 0, TOTAL / PAYMENT, INT(TOTAL / PAYMENT) + 1)
-                    decimal TotAmt = GetCurrency2(TotalPayment);
-                    decimal PayAmtL = GetCurrency2(PaymentAmount);
+                    decimal TotAmt = GetCurrencyValue(TotalPayment);
+                    decimal PayAmtL = GetCurrencyValue(PaymentAmount);
                     int NumPayCnt = Convert.ToInt32(Math.Ceiling(TotAmt / PayAmtL));
                     NumberPayments = NumPayCnt.ToString();
                     decimal CalcLastPAyment = PayAmtL * (NumPayCnt - 1);
@@ -151,16 +151,16 @@ namespace EP.Vx820.Common
         }
         public bool CalculateScheduleBasedNumberPayments(string TotalPayment, string NumberPayments, ref string LastPaymentAmount, ref string CalcPaymentAmt, ref string ErrMsg)
         {
-            int numcnt = GetInt2(NumberPayments);
+            int numcnt = GetIntValue(NumberPayments);
             ErrMsg = "";
             if (numcnt < 1)
             {
                 ErrMsg = "Number of Payments is invalid";
                 return false;
             }
-            NumberPayments = GetInt(NumberPayments);
+            NumberPayments = GetIntText(NumberPayments);
 
-            if (GetCurrency2(TotalPayment) < decimal.Zero)
+            if (GetCurrencyValue(TotalPayment) < decimal.Zero)
             {
                 ErrMsg = "Total Amount is invalid";
                 return false;
@@ -168,10 +168,10 @@ namespace EP.Vx820.Common
             try
             {
 
-                decimal TotAmt = GetCurrency2(TotalPayment);
-                int NumPayments = GetInt2(NumberPayments);
+                decimal TotAmt = GetCurrencyValue(TotalPayment);
+                int NumPayments = GetIntValue(NumberPayments);
                 decimal firstCalcAmt = TotAmt / (decimal)NumPayments;
-                firstCalcAmt = GetCurrency2(GetCurrency1(firstCalcAmt.ToString()));//now we have a price with only 2 decimal places, try and then round, otherwise we end up slightly above the original request amount
+                firstCalcAmt = GetCurrencyValue(GetCurrencyText(firstCalcAmt.ToString()));//now we have a price with only 2 decimal places, try and then round, otherwise we end up slightly above the original request amount
                 decimal RunSoFar = firstCalcAmt * (NumPayments - 1);
                 decimal AmtDue = TotAmt - RunSoFar;
                 CalcPaymentAmt = firstCalcAmt.ToString("c");
@@ -196,8 +196,8 @@ namespace EP.Vx820.Common
         public bool CalculateScheduleBasedLastPayment(string TotalPayment, string LastPayment, string NumberPayments, ref string CalcPaymentAmt, ref string CalcLastPaymentAmt, ref string ErrMsg)
         {
             ErrMsg = "";
-            LastPayment = GetCurrency1(LastPayment);
-            decimal LastPmt = GetCurrency2(LastPayment);
+            LastPayment = GetCurrencyText(LastPayment);
+            decimal LastPmt = GetCurrencyValue(LastPayment);
             if (LastPmt < 0)
             {
                 ErrMsg = "Last Payment Amount is invalid";
@@ -205,7 +205,7 @@ namespace EP.Vx820.Common
             }
             if (NumberPayments != "")
             {
-                int numcnt1 = GetInt2(NumberPayments);
+                int numcnt1 = GetIntValue(NumberPayments);
                 if (numcnt1 < 1)
                 {
                     ErrMsg = "Number of Payments is invalid";
@@ -218,20 +218,20 @@ namespace EP.Vx820.Common
                 return false;
             }
 
-            if (GetCurrency2(TotalPayment) > decimal.Zero)
+            if (GetCurrencyValue(TotalPayment) > decimal.Zero)
             {
-                if (LastPmt >= GetCurrency2(TotalPayment))
+                if (LastPmt >= GetCurrencyValue(TotalPayment))
                 {
                     ErrMsg = "LastPayment Amount cannot be greater than the Total Amount";
                     return false;
                 }
                 try
                 {
-                    decimal TotAmt = GetCurrency2(TotalPayment);
-                    int NumPayments = GetInt2(NumberPayments);
+                    decimal TotAmt = GetCurrencyValue(TotalPayment);
+                    int NumPayments = GetIntValue(NumberPayments);
                     decimal RcrgAmt = TotAmt - LastPmt;
                     decimal RgAmt = RcrgAmt / (NumPayments - 1);
-                    RgAmt = GetCurrency2(GetCurrency1(RgAmt.ToString()));//now we have a price with only 2 decimal places
+                    RgAmt = GetCurrencyValue(GetCurrencyText(RgAmt.ToString()));//now we have a price with only 2 decimal places
                     decimal RunSoFar = RgAmt * (NumPayments - 1);
                     decimal AmtDue = TotAmt - RunSoFar;
                     CalcPaymentAmt = RgAmt.ToString("c");
