@@ -123,20 +123,19 @@ namespace EP.Vx820.Common
                 }
                 if (GetCurrencyValue(TotalPayment) > decimal.Zero)
                 {
-                    if (GetCurrencyValue(PaymentAmount) >= GetCurrencyValue(TotalPayment))
+                    if (PayAmt >= GetCurrencyValue(TotalPayment))
                     {
                         ErrMsg = "Payment Amount cannot be greater than the Total Amount";
                         return false;
                     }
                     //IF((TOTAL / PAYMENT) - INT(TOTAL / PAYMENT) = 0, TOTAL / PAYMENT, INT(TOTAL / PAYMENT) + 1)
                     decimal TotAmt = GetCurrencyValue(TotalPayment);
-                    decimal PayAmtL = GetCurrencyValue(PaymentAmount);
-                    int NumPayCnt = Convert.ToInt32(Math.Ceiling(TotAmt / PayAmtL));
+                    int NumPayCnt = Convert.ToInt32(Math.Ceiling(TotAmt / PayAmt));
                     NumberPayments = NumPayCnt.ToString();
-                    decimal CalcLastPAyment = PayAmtL * (NumPayCnt - 1);
-                    decimal CalcRemptyPayment = TotAmt - CalcLastPAyment;
-                    RecalcPaymentAmt = PayAmtL.ToString("c");
-                    LastPaymentAmt = CalcRemptyPayment.ToString("c");
+                    decimal RunSoFar = PayAmt * (NumPayCnt - 1);
+                    decimal AmtDue = TotAmt - RunSoFar;
+                    RecalcPaymentAmt = PayAmt.ToString("c");
+                    LastPaymentAmt = AmtDue.ToString("c");
                     return true;
 
                 }
@@ -205,8 +204,8 @@ namespace EP.Vx820.Common
             }
             if (NumberPayments != "")
             {
-                int numcnt1 = GetIntValue(NumberPayments);
-                if (numcnt1 < 1)
+                int numcnt = GetIntValue(NumberPayments);
+                if (numcnt < 1)
                 {
                     ErrMsg = "Number of Payments is invalid";
                     return false;
