@@ -169,14 +169,14 @@ namespace EP.Vx820.Common
 
                 decimal TotAmt = GetCurrencyValue(TotalPayment);
                 int NumPayments = GetIntValue(NumberPayments);
-                decimal firstCalcAmt = TotAmt / (decimal)NumPayments;
+                decimal firstCalcAmt = TotAmt / NumPayments;
                 firstCalcAmt = GetCurrencyValue(GetCurrencyText(firstCalcAmt.ToString()));//now we have a price with only 2 decimal places, try and then round, otherwise we end up slightly above the original request amount
                 decimal RunSoFar = firstCalcAmt * (NumPayments - 1);
                 decimal AmtDue = TotAmt - RunSoFar;
                 CalcPaymentAmt = firstCalcAmt.ToString("c");
                 LastPaymentAmount = AmtDue.ToString("c");
                 ////this one is the measure tie across the 3 calculations
-                decimal ExactAmt = TotAmt / (decimal)NumPayments;
+                decimal ExactAmt = TotAmt / NumPayments;
                 decimal FirstContAmt = decimal.Round(ExactAmt, 2, MidpointRounding.AwayFromZero);
                 decimal RunAmt = TotAmt - ((NumPayments - 1) * FirstContAmt);
                 CalcPaymentAmt = FirstContAmt.ToString("c");
